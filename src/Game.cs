@@ -91,11 +91,13 @@ namespace DiceGame
                 if ((sum < 7) && (ResRoll<7)) //угадал вхождение в сегмент до 7 - логика малых ставок
                 {
                     score = score + betSize;
+                    maxscore = Math.Max(maxscore, score);
                     return 2;
                 }
                 if ((sum>7)&&(ResRoll>7)) //угадал вхождение в сегмент после 7 - логика больших ставок
                 {
                     score = score + betSize;
+                    maxscore = Math.Max(maxscore, score);
                     return 2;
                 } 
                //не угадал вообще стандартная логика
@@ -136,9 +138,9 @@ namespace DiceGame
                 Thread.Sleep(100);                 
                 // The cast keeps the low 32 bits of Ticks, and the result may be negative.
                 rnd = new Random((int)(DateTime.Now.Ticks)); //инициализация генератора по номеру Ticks
-                // Next returns 100..698, and integer division maps this to 1..6. For example, 100
-                // becomes 1 and 698 becomes 6, with 6 covering only 600..698.
-                this.rollResult = rnd.Next(100, 699)/100; //получаем случайное число и делим нацело, отбрасывая дробную часть
+                // Next returns 100..699, and integer division maps this to 1..6, each face covering
+                // 100 values. For example, 100 becomes 1 and 699 becomes 6.
+                this.rollResult = rnd.Next(100, 700)/100; //получаем случайное число и делим нацело, отбрасывая дробную часть
 
 
                 return this.rollResult;

@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace DiceGame
+{
+    /// <summary>
+    /// Приложение, открывает главное окно игры
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
