@@ -40,9 +40,9 @@ namespace DiceGame
                 BetTextBox.Text = "1";
                 return;
             }
-            // A bet may not exceed the current score. On failure the field is reset to the score
-            // shown on screen.
-            if (int.Parse(BetTextBox.Text) > gameObj.score)
+            // A bet must be a number that fits an int and may not exceed the current score. On
+            // failure the field is reset to the score shown on screen.
+            if (!int.TryParse(BetTextBox.Text, out int bet) || bet > gameObj.score)
             {
                 MessageBox.Show("Ставка не может быть больше текущего счета!");
                 BetTextBox.Text = ScoreLabel.Content.ToString();
@@ -54,7 +54,7 @@ namespace DiceGame
             AddLogRecord("Ход №" + gameObj.BedCounter);
             AddLogRecord("Вы поставили " + BetTextBox.Text + " очков на число " + num1.Content.ToString());
 
-            int res = gameObj.RollDice(int.Parse(num1.Content.ToString()), int.Parse(BetTextBox.Text));
+            int res = gameObj.RollDice(int.Parse(num1.Content.ToString()), bet);
             // The bet is not animated on its own; this starts two one-second spins, and the
             // one-second delay below keeps the button disabled until they have finished.
             DropDicesAnimation(gameObj.rescube1, gameObj.rescube2);
@@ -72,7 +72,7 @@ namespace DiceGame
             if (res == 1)
             {
                 // The prize is shown as four times the stake, for example a stake of 10 shows 40.
-                int prize = int.Parse(BetTextBox.Text) * 4;
+                int prize = bet * 4;
                 AddLogRecord("Вы угадали число и получаете " + prize.ToString() + " очков!");
             }
             if (res == 0)

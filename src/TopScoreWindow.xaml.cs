@@ -25,6 +25,7 @@ namespace DiceGame
             db = new ApplicationContext();
             db.ScoreRecords.Load();
             ScoreGrid.ItemsSource = db.ScoreRecords.ToList();
+            Closed += (sender, e) => db.Dispose();
         }
 
         /// <summary>
