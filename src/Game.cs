@@ -36,7 +36,7 @@ namespace DiceGame
         public int ResRoll;
 
         /// <summary> счетчик ставок</summary>
-        public int BedCounter;
+        public int BetCounter;
 
         /// <summary> выкинутое число на первом кубике</summary>
         public int rescube1;
@@ -49,7 +49,7 @@ namespace DiceGame
         public Game()
         {
             // Starts at 1 and increments before every roll, so after n bets the counter holds n+1.
-            BedCounter = 1;
+            BetCounter = 1;
             cube1 = new Cube();
             cube2 = new Cube();
             timestart = DateTime.Now.ToLocalTime();
@@ -69,7 +69,7 @@ namespace DiceGame
         /// </returns>
         public int RollDice(int sum, int betSize)
         {
-            BedCounter++;
+            BetCounter++;
             // Each Roll sleeps 100 ms, so one bet blocks the calling thread for at least 200 ms.
             rescube1 = cube1.Roll();         //выкинули значения первого кубика
             rescube2 = cube2.Roll();        //выкинули значения второго кубика

@@ -49,9 +49,9 @@ namespace DiceGame
                 return;
             }
 
-            // BedCounter is read before RollDice runs.
+            // BetCounter is read before RollDice runs.
             AddLogRecord("");
-            AddLogRecord("Ход №" + gameObj.BedCounter);
+            AddLogRecord("Ход №" + gameObj.BetCounter);
             AddLogRecord("Вы поставили " + BetTextBox.Text + " очков на число " + num1.Content.ToString());
 
             int res = gameObj.RollDice(int.Parse(num1.Content.ToString()), bet);
