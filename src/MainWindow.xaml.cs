@@ -300,7 +300,7 @@ namespace DiceGame
             rollButton.IsEnabled = true;
         }
 
-        private void MenuItem_Click_1(object sender, RoutedEventArgs e)
+        private void MenuNewGame_Click(object sender, RoutedEventArgs e)
         {
             NewGame();
             AddLogRecord("");
@@ -362,24 +362,24 @@ namespace DiceGame
             e.Cancel = true;
         }
 
-        private void MenuItem_Click_2(object sender, RoutedEventArgs e)
+        private void MenuAbout_Click(object sender, RoutedEventArgs e)
         {
             about aboutWindow = new about();
             aboutWindow.ShowDialog();
         }
 
-        private void MenuItem_Click_3(object sender, RoutedEventArgs e)
+        private void MenuExit_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }
 
-        private void MenuItem_Click_4(object sender, RoutedEventArgs e)
+        private void MenuLog_Click(object sender, RoutedEventArgs e)
         {
             LogWindow logWindow = new LogWindow();
             logWindow.ShowDialog();
         }
 
-        private void MenuItem_Click_5(object sender, RoutedEventArgs e)
+        private void MenuHelp_Click(object sender, RoutedEventArgs e)
         {
             helper helperWindow = new helper();
             helperWindow.ShowDialog();
