@@ -133,11 +133,10 @@ namespace DiceGame
             /// </returns>
             public int Roll()
             {
-                Random rnd = null;
                 //поток спит 100 миллисекунд, чтобы текущее время для инициализации генератора сменилось
                 Thread.Sleep(100);                 
                 // The cast keeps the low 32 bits of Ticks, and the result may be negative.
-                rnd = new Random((int)(DateTime.Now.Ticks)); //инициализация генератора по номеру Ticks
+                Random rnd = new Random((int)(DateTime.Now.Ticks)); //инициализация генератора по номеру Ticks
                 // Next returns 100..699, and integer division maps this to 1..6, each face covering
                 // 100 values. For example, 100 becomes 1 and 699 becomes 6.
                 this.rollResult = rnd.Next(100, 700)/100; //получаем случайное число и делим нацело, отбрасывая дробную часть
